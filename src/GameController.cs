@@ -38,18 +38,18 @@ public class GameController : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		// Recounted from zero each frame; the check sits inside the loop, so game over fires only
-		// once the final slot has been counted.
+		// Recounted from zero each frame; the check runs once, after the count, so game over
+		// counts down its delay once a frame.
 		deathCount = 0;
 		foreach (bool d in PlayersDrowned)
 		{
 			if (d) deathCount++;
+		}
 
-			if (deathCount == PlayersDrowned.Length || raftSinks)
-			{
-				//Player or Raft indicted as Dead...
-				GameOver();
-			}
+		if (deathCount == PlayersDrowned.Length || raftSinks)
+		{
+			//Player or Raft indicted as Dead...
+			GameOver();
 		}
 	}
 
