@@ -32,6 +32,7 @@ Input.PressKey(KeyCode.UpArrow);
 Screens.Build(Screens.Run(5));
 
 Screens.Run(0.1f);
+Console.WriteLine("Music: " + UnityEngine.Object.FindObjectOfType<AudioManager>().backgroundMusic.clip.name);
 Transform player = GameObject.Find("Player 1").transform;
 Vector3 from = player.position;
 Input.SetAxis("L_YAxis_1", -1);

@@ -13,9 +13,7 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionX = 2,
-		FreezePositionY = 4,
 		FreezePositionZ = 8
 	}
 
@@ -36,7 +34,6 @@ namespace UnityEngine
 		{
 			Vector3 step = velocity * deltaTime;
 			if (constraints.HasFlag(RigidbodyConstraints.FreezePositionX)) step.x = 0;
-			if (constraints.HasFlag(RigidbodyConstraints.FreezePositionY)) step.y = 0;
 			if (constraints.HasFlag(RigidbodyConstraints.FreezePositionZ)) step.z = 0;
 			transform.position += step;
 		}

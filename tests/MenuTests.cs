@@ -51,10 +51,11 @@ public class MenuTests : GameTest
 		Assert.Equal(-5, Find("Player B").transform.position.y);
 		Assert.Equal("Level Die Hard", Find("Level Name").GetComponent<TextMesh>().text);
 
+		Transform camera = Camera.main.transform;
 		Input.PressKey(KeyCode.W);
 		Frame();
 		Assert.Equal("LevelEvrinex", Screens.Run(3));
-		Assert.True(Camera.main == null);
+		Assert.True(camera.position.x < 0);
 		Assert.Equal(new[] { 1, 0, 1, 0 }, new[] { 1, 2, 3, 4 }.Select(n => PlayerPrefs.GetInt("PLAYER_" + n + "_SELECTED")));
 	}
 
