@@ -59,8 +59,7 @@ namespace UnityEngine
 		// Colliders of active objects whose position lies within the radius.
 		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
-			return GameObject.Live().SelectMany(go => go.components).OfType<Collider>()
-				.Where(c => (c.transform.position - position).magnitude <= radius).ToArray();
+			return GameObject.LiveComponents<Collider>().Where(c => (c.transform.position - position).magnitude <= radius).ToArray();
 		}
 	}
 
@@ -105,7 +104,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main => GameObject.Live().Where(go => go.tag == "MainCamera").Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+		public static Camera main => GameObject.LiveComponents<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
 	}
 
 	// Nothing is drawn: the renderer is not rebuilt.

@@ -84,7 +84,7 @@ namespace UnityEngine
 					b.Call("Start");
 				}
 			Each("FixedUpdate");
-			foreach (Rigidbody body in GameObject.Live().SelectMany(go => go.components).OfType<Rigidbody>().ToArray())
+			foreach (Rigidbody body in GameObject.LiveComponents<Rigidbody>().ToArray())
 				body.Move(deltaTime);
 			Each("Update");
 			Each("OnGUI");
@@ -102,7 +102,7 @@ namespace UnityEngine
 			SceneManager.Reset();
 		}
 
-		static MonoBehaviour[] Live() => GameObject.Live().SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
+		static MonoBehaviour[] Live() => GameObject.LiveComponents<MonoBehaviour>().ToArray();
 
 		static bool Alive(MonoBehaviour b) => !b.destroyed && b.gameObject.inScene && b.gameObject.activeInHierarchy;
 
