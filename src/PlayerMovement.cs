@@ -27,6 +27,8 @@ public class PlayerMovement : MonoBehaviour
 	Vector3 kickDir;
 	Vector3 oppositeVelocity;
 	Vector3 brakeForce;
+	bool triggerLHeld;
+	bool triggerRHeld;
 
 	// Use this for initialization
 	protected void Awake()
@@ -108,18 +110,22 @@ public class PlayerMovement : MonoBehaviour
 			|| Input.GetButtonDown("X_" + playerNumber)
 			|| Input.GetButtonDown("Y_" + playerNumber)
 			|| Input.GetButtonDown("LB_" + playerNumber)
-			|| Input.GetAxis("TriggersL_" + playerNumber) != 0
+			|| (Input.GetAxis("TriggersL_" + playerNumber) != 0 && !triggerLHeld)
 			|| Input.GetButtonDown("RB_" + playerNumber)
-			|| Input.GetAxis("TriggersR_" + playerNumber) != 0)
+			|| (Input.GetAxis("TriggersR_" + playerNumber) != 0 && !triggerRHeld))
 			ForceKick();
+		// The triggers are axes, so their state is kept to kick only on the frame a trigger is
+		// pressed, as the buttons do.
+		triggerLHeld = Input.GetAxis("TriggersL_" + playerNumber) != 0;
+		triggerRHeld = Input.GetAxis("TriggersR_" + playerNumber) != 0;
 	}
 
 	protected void FixedUpdate()
 	{
-		inputDirection = Camera.main.transform.TransformDirection(inputDirection);
-		inputDirection.y = 0;
+		Vector3 moveDirection = Camera.main.transform.TransformDirection(inputDirection);
+		moveDirection.y = 0;
 		// Speed is divided by 3, so the default speed of 10 gives a horizontal speed of about 3.3.
-		Vector3 goal = new Vector3(inputDirection.normalized.x * speed / 3, 0, inputDirection.normalized.z * speed / 3);
+		Vector3 goal = new Vector3(moveDirection.normalized.x * speed / 3, 0, moveDirection.normalized.z * speed / 3);
 		
 		// Upward speed is capped at 0.25 so collisions cannot launch the player upward.
 		if (rigidBody.velocity.y > .25f)

@@ -35,9 +35,9 @@ public class SpawnerBase : MonoBehaviour
 		if (prefabSpawnable != null)
 		{
 			// Random.Range with ints excludes the upper bound, so the default (1, 10) gives
-			// offsets from 1 to 9. The offset is always added, regardless of bEnableOffset.
-			int xOffset = Random.Range((int)spawnOffset.x, (int)spawnOffset.y);
-			int zOffset = Random.Range((int)spawnOffset.x, (int)spawnOffset.y);
+			// offsets from 1 to 9. The offset is added only when bEnableOffset is set.
+			int xOffset = bEnableOffset ? Random.Range((int)spawnOffset.x, (int)spawnOffset.y) : 0;
+			int zOffset = bEnableOffset ? Random.Range((int)spawnOffset.x, (int)spawnOffset.y) : 0;
 
 			Instantiate(prefabSpawnable, spawnPoints[index].position + new Vector3(xOffset, 0, zOffset), spawnPoints[index].rotation);
 		}

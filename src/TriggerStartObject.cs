@@ -93,7 +93,7 @@ public class TriggerStartObject : MonoBehaviour {
         {
 
         }
-        else if (triggerByObject.GetComponent<Collider>() == other)
+        else if (triggerByObject != null && triggerByObject.GetComponent<Collider>() == other)
         {
             // The first object spawns on entry even when spawnCount is 0 or less. That call also
             // sets bTriggerd, so later collisions are ignored.
@@ -105,9 +105,10 @@ public class TriggerStartObject : MonoBehaviour {
     {
         // Instantiate at position (0, 0, 0) with this object's rotation.
         GameObject g = Instantiate(obstacleToAdd, new Vector3(0, 0, 0), transform.rotation) as GameObject;
-        // Spawn needs obstacleToAdd to have a MovingObject component and needs parentToAttachTo to
-        // be set. Start only logs when parentToAttachTo is missing.
-        g.transform.parent = parentToAttachTo.transform;
+        // Spawn needs obstacleToAdd to have a MovingObject component. Without parentToAttachTo,
+        // which Start only logs, the object stays at the top of the scene.
+        if (parentToAttachTo != null)
+            g.transform.parent = parentToAttachTo.transform;
         MovingObject obstacle = g.GetComponent<MovingObject>();
 
         // The position is set after parenting, so the world position is transform.position plus

@@ -54,6 +54,14 @@ public class LevelTests : GameTest
 		Assert.Equal(expected.x, crate.velocity.x, 3);
 		Assert.Equal(expected.y, crate.velocity.y, 3);
 		Assert.Equal(1, Find("Kick Particles").GetComponent<ParticleSystem>().particleCount);
+
+		// A trigger held down kicks once, as a button press does.
+		crate.velocity = new Vector3(0, 0, 0);
+		crate.transform.position = player.position + new Vector3(1.5f, 0, 0);
+		Input.SetAxis("TriggersR_1", 1);
+		Frame();
+		Frame();
+		Assert.Equal(expected.x, crate.velocity.x, 3);
 	}
 
 	[Fact]
@@ -196,23 +204,31 @@ public class LevelTests : GameTest
 	}
 
 	[Fact]
-	public void SpawnerThrowsBarrelsAtItsPointPlusAnOffset()
+	public void SpawnerThrowsBarrelsAtItsPointPlusAnOffsetWhenEnabled()
 	{
 		Level(1, 2);
-		Find("Spawner").GetComponent<SpawnerBase>().prefabSpawnable.GetComponent<ThrowingObject>().bEnableRandomness = false;
+		SpawnerBase spawner = Find("Spawner").GetComponent<SpawnerBase>();
+		spawner.prefabSpawnable.GetComponent<ThrowingObject>().bEnableRandomness = false;
 		while (Find("Barrel") == null)
 			Frame();
 		Assert.InRange(Time.time, 3, 3.05f);
 		Transform barrel = Find("Barrel").transform;
 		Vector3 velocity = barrel.GetComponent<Rigidbody>().velocity;
 		Vector3 spawnedAt = barrel.position - velocity * Screens.FrameTime;
-		Assert.InRange(spawnedAt.x, -19.01f, -10.99f);
-		Assert.InRange(spawnedAt.z, 10.99f, 19.01f);
+		Assert.Equal(new Vector3(-20, 0, 10).ToString(), spawnedAt.ToString());
 		Assert.Equal((new Vector3(0, 1, 0) - spawnedAt).ToString(), velocity.ToString());
 
 		barrel.position = new Vector3(0, -51, 0);
 		Frame();
 		Assert.Null(Find("Barrel"));
+
+		spawner.bEnableOffset = true;
+		while (Find("Barrel") == null)
+			Frame();
+		barrel = Find("Barrel").transform;
+		spawnedAt = barrel.position - barrel.GetComponent<Rigidbody>().velocity * Screens.FrameTime;
+		Assert.InRange(spawnedAt.x, -19.01f, -10.99f);
+		Assert.InRange(spawnedAt.z, 10.99f, 19.01f);
 	}
 
 	[Fact]
