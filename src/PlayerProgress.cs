@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerProgress
 {
 	public int lastLevel = 0;
-	public int lcurrentevel = 0;
+	public int currentLevel = 0;
 
     public static string PLAYERPREF_CURRENT_LEVEL = "currentLevel";
 	public static string PLAYERPREF_PLAYER_1_SELECTED = "PLAYER_1_SELECTED";
