@@ -22,21 +22,21 @@ public class ThrowingObject : MovingObject
 
 	protected void Throw()
 	{
-		int temp = 0;
-		Vector3 temp2 = new Vector3(0, 0, 0);
+		int speedChange = 0;
+		Vector3 spread = new Vector3(0, 0, 0);
 		if (bEnableRandomness)
 		{
 			// The speed change falls between -3 and -1, so a random throw is always slightly
 			// weaker than speed.
-			temp = Random.Range(0, 3) - 3;
-			temp2 = new Vector3(Random.Range(0, 4), Random.Range(0, 4), Random.Range(0, 4));
+			speedChange = Random.Range(0, 3) - 3;
+			spread = new Vector3(Random.Range(0, 4), Random.Range(0, 4), Random.Range(0, 4));
 		}
 
 		// Points from the object toward the world origin, so the throw aims at the centre of the
 		// scene.
-		Vector3 randomness = new Vector3(0, 0, 0) - transform.position;
+		Vector3 toOrigin = new Vector3(0, 0, 0) - transform.position;
 
-		rigidBody.AddForce((randomness + direction + temp2) * (speed + temp));
-		Debug.Log("Throw " + randomness + " " + (speed + temp));
+		rigidBody.AddForce((toOrigin + direction + spread) * (speed + speedChange));
+		Debug.Log("Throw " + toOrigin + " " + (speed + speedChange));
 	}
 }
