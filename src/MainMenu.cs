@@ -122,8 +122,7 @@ public class MainMenu : MonoBehaviour
 		{
 			// Uses the same stored level number as StartLevel; 0 shows the placeholder name at
 			// index 0.
-			string tempLevelName = PlayerProgress.PLAYERPREF_LEVELNAMES[PlayerPrefs.GetInt(PlayerProgress.PLAYERPREF_CURRENT_LEVEL)];
-			textLevelName.text = "Level " + tempLevelName;
+			textLevelName.text = "Level " + PlayerProgress.PLAYERPREF_LEVELNAMES[PlayerPrefs.GetInt(PlayerProgress.PLAYERPREF_CURRENT_LEVEL)];
 		}
 	}
 }

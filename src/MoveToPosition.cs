@@ -35,8 +35,7 @@ public class MoveToPosition : MonoBehaviour
 
 		if (doMove)
 		{
-			float temp = interpolate * moveTime;
-			transform.position = Vector3.Lerp(origin, targetObject.transform.position, temp);
+			transform.position = Vector3.Lerp(origin, targetObject.transform.position, interpolate * moveTime);
 		}
 	}
 }

@@ -164,7 +164,6 @@ public class PlayerMovement : MonoBehaviour
 			kickParticleSys.Emit(1);
 		// Hits everything within one unit of a point one unit ahead in the facing direction.
 		Collider[] hitColliders = Physics.OverlapSphere(transform.position + kickDirection, 1f);
-		int i = 0;
 		if (hitColliders.Length > 0)
 		{
 			for (int j = 0; j < hitColliders.Length; j++)
@@ -177,7 +176,6 @@ public class PlayerMovement : MonoBehaviour
 				// well.
 				kickDir = (hitColliders[j].transform.position - (transform.position - Vector3.up)).normalized;
 				hitColliders[j].GetComponent<Rigidbody>().AddForce(kickDir * kickForce, ForceMode.Impulse);
-				i++;
 			}
 		}
 	}

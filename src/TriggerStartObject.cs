@@ -104,7 +104,7 @@ public class TriggerStartObject : MonoBehaviour {
     private void Spawn()
     {
         // Instantiate at position (0, 0, 0) with this object's rotation.
-        GameObject g = Instantiate(obstacleToAdd, new Vector3(0, 0, 0), transform.rotation) as GameObject;
+        GameObject g = Instantiate(obstacleToAdd, new Vector3(0, 0, 0), transform.rotation);
         // Spawn needs obstacleToAdd to have a MovingObject component. Without parentToAttachTo,
         // which Start only logs, the object stays at the top of the scene.
         if (parentToAttachTo != null)
