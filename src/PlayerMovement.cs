@@ -105,19 +105,21 @@ public class PlayerMovement : MonoBehaviour
 			transform.localRotation = Quaternion.LookRotation(kickDirection);
 		}
 		inputDirection.Normalize();
+		// The triggers are axes, so their state is kept to kick only on the frame a trigger is
+		// pressed, as the buttons do.
+		bool triggerL = Input.GetAxis("TriggersL_" + playerNumber) != 0;
+		bool triggerR = Input.GetAxis("TriggersR_" + playerNumber) != 0;
 		if (Input.GetButtonDown("A_" + playerNumber)
 			|| Input.GetButtonDown("B_" + playerNumber)
 			|| Input.GetButtonDown("X_" + playerNumber)
 			|| Input.GetButtonDown("Y_" + playerNumber)
 			|| Input.GetButtonDown("LB_" + playerNumber)
-			|| (Input.GetAxis("TriggersL_" + playerNumber) != 0 && !triggerLHeld)
+			|| (triggerL && !triggerLHeld)
 			|| Input.GetButtonDown("RB_" + playerNumber)
-			|| (Input.GetAxis("TriggersR_" + playerNumber) != 0 && !triggerRHeld))
+			|| (triggerR && !triggerRHeld))
 			ForceKick();
-		// The triggers are axes, so their state is kept to kick only on the frame a trigger is
-		// pressed, as the buttons do.
-		triggerLHeld = Input.GetAxis("TriggersL_" + playerNumber) != 0;
-		triggerRHeld = Input.GetAxis("TriggersR_" + playerNumber) != 0;
+		triggerLHeld = triggerL;
+		triggerRHeld = triggerR;
 	}
 
 	protected void FixedUpdate()
